@@ -13,6 +13,9 @@ public class LoadingScript : MonoBehaviour
 		void Start ()
 		{
 				GameManager.HideBanner ();
+				sr = GetComponent<SpriteRenderer> ();
+				tempSprite = sr.sprite;
+				StartCoroutine (CallTimeCount ());
 		}
 	
 		// Update is called once per frame
