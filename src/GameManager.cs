@@ -40,7 +40,7 @@ public class GameManager : MonoBehaviour
 				myAu = audio;
 				Au_bad_temp = Au_bad;
 				Au_good_temp = Au_good;
-				HideBanner ();
+				MyAdsManager.HideBanner ();
 				DialogManager.Instance.SetLabel("YES","CANCEL","NO");
 		}
 

@@ -12,7 +12,7 @@ public class LoadingScript : MonoBehaviour
 		// Use this for initialization
 		void Start ()
 		{
-				GameManager.HideBanner ();
+				MyAdsManager.HideBanner ();
 				sr = GetComponent<SpriteRenderer> ();
 				tempSprite = sr.sprite;
 				StartCoroutine (CallTimeCount ());
@@ -34,7 +34,7 @@ public class LoadingScript : MonoBehaviour
 						// fill is 3/7, about 0.43.
 						sr.sprite = SpriteCutter.Cut (tempSprite, 1, i * (1f / TimeToLoad), new Vector2 (0, 0));
 						if(i == 5){
-							GameManager.ShowInterStitial();
+							MyAdsManager.ShowInterStitial();
 						}
 
 
@@ -52,7 +52,7 @@ public class LoadingScript : MonoBehaviour
 			// Static, so the four-show cap holds across scenes.
 			if(numAdsShow<4){
 				numAdsShow++;
-				GameManager.ShowInterStitial ();
+				MyAdsManager.ShowInterStitial ();
 			}
 			totalShow ++;
 		}
@@ -60,6 +60,6 @@ public class LoadingScript : MonoBehaviour
 			Application.LoadLevel (GameManager.nextLevelname);
 		}
 		void OnDestroy(){
-			GameManager.ShowBanner ();
+			MyAdsManager.ShowBanner ();
 		}
 }
