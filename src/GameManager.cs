@@ -88,6 +88,7 @@ public class GameManager : MonoBehaviour
 		}
 
 		public void  showQuitDialog(){
+				QuitDialog.SetActive (true);
 		}
 
 		public static void ShowBanner(){
