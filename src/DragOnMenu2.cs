@@ -86,7 +86,7 @@ public class DragOnMenu2 : MonoBehaviour
 		}
 
 		
-		void onMouseDown ()
+		void OnMouseDown ()
 		{
 				if (!enabled) {
 						return;

@@ -75,7 +75,7 @@ public class Play2DragOnMenu : MonoBehaviour
 		}
 
 		
-		void onMouseDown ()
+		void OnMouseDown ()
 		{
 				if (!enabled) {
 						return;
