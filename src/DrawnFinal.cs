@@ -293,6 +293,8 @@ public class DrawnFinal : MonoBehaviour {
 		}
 
 
+		changemMaiCo();
+
 		Vector3 mPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		mPos = mPos-transform.position + adjust;
 
