@@ -187,8 +187,7 @@ namespace UnityEngine
 				Component c = (Component)o;
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
-				MonoBehaviour m = c as MonoBehaviour;
-				if (m != null && m.awoken) m.Call("OnDestroy", null);
+				SendDestroy(c);
 				return;
 			}
 			g.destroyed = true;
@@ -198,9 +197,14 @@ namespace UnityEngine
 			foreach (Component c in g.components.ToArray())
 			{
 				c.destroyed = true;
-				MonoBehaviour m = c as MonoBehaviour;
-				if (m != null && m.awoken) m.Call("OnDestroy", null);
+				SendDestroy(c);
 			}
+		}
+
+		static void SendDestroy(Component c)
+		{
+			MonoBehaviour m = c as MonoBehaviour;
+			if (!ReferenceEquals(m, null) && m.awoken) m.Call("OnDestroy", null);
 		}
 	}
 }
