@@ -125,10 +125,8 @@ public class LoadingTests : Scene
 		lower.AddComponent<Collider2D>();
 		lower.AddComponent<UpdateLevel>().LevelToUnlock = 1;
 		Host.Step();
-		Host.Press(0, 0);
-		Host.Release();
-		Host.Press(5, 0);
-		Host.Release();
+		Click(0, 0);
+		Click(5, 0);
 		Assert.Equal(2, PlayerPrefs.GetInt("Level"));
 
 		GameObject[] buttons = { Make("level2", 10, 0), Make("level3", 20, 0) };

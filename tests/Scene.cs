@@ -18,6 +18,12 @@ public abstract class Scene
 		return g;
 	}
 
+	protected static void Click(float x, float y)
+	{
+		Host.Press(x, y);
+		Host.Release();
+	}
+
 	protected static Sprite NewSprite(int w = 70, int h = 70) { return Sprite.Create(new Texture2D(w, h), new Rect(0, 0, w, h), new Vector2(0.5f, 0.5f)); }
 
 	protected static AudioClip Clip(float length = 1, string name = "clip") { return new AudioClip(name, length); }
