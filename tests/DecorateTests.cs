@@ -137,6 +137,6 @@ public class DecorateTests : Scene
 		Assert.True(config.activeSelf);
 
 		Assert.True(ColorDes.Compare(new Color(0.5f, 0.5f, 0.5f, 1), new Color(0.55f, 0.55f, 0.55f, 0)));
-		Assert.False(ColorDes.Compare(new Color(0.5f, 0.5f, 0.5f), new Color(0.6f, 0.5f, 0.5f)));
+		Assert.False(ColorDes.Compare(new Color(0.5f, 0.5f, 0.5f, 1), new Color(0.6f, 0.5f, 0.5f, 1)));
 	}
 }
