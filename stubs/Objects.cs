@@ -38,12 +38,11 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
-			GameObject copy = source.Clone(null, new Dictionary<Object, Object>());
+			GameObject copy = ((GameObject)original).Clone(null, new Dictionary<Object, Object>());
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			Host.AwakeAll();
-			return original is GameObject ? copy : copy.GetComponent(original.GetType());
+			return copy;
 		}
 	}
 
@@ -55,7 +54,6 @@ namespace UnityEngine
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
