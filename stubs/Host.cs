@@ -84,7 +84,8 @@ namespace UnityEngine
 				if (!m.awoken && !m.destroyed && m.gameObject.activeInHierarchy) { m.awoken = true; m.Call("Awake", null); }
 		}
 
-		static void Triggers()
+		// The enabled colliders of active objects, in creation order.
+		static List<Collider2D> Colliders()
 		{
 			List<Collider2D> all = new List<Collider2D>();
 			foreach (GameObject g in objects)
@@ -92,6 +93,12 @@ namespace UnityEngine
 				Collider2D c = g.collider2D;
 				if (c != null && c.enabled && g.activeInHierarchy) all.Add(c);
 			}
+			return all;
+		}
+
+		static void Triggers()
+		{
+			List<Collider2D> all = Colliders();
 			HashSet<long> seen = new HashSet<long>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
@@ -122,12 +129,10 @@ namespace UnityEngine
 				down = false;
 				pressed = null;
 				Vector3 p = Input.mousePosition;
-				foreach (GameObject g in objects)
+				foreach (Collider2D c in Colliders())
 				{
-					Collider2D c = g.collider2D;
-					if (c == null || !c.enabled || !g.activeInHierarchy) continue;
 					Bounds b = c.bounds;
-					if (p.x >= b.min.x && p.x <= b.max.x && p.y >= b.min.y && p.y <= b.max.y) pressed = g;
+					if (p.x >= b.min.x && p.x <= b.max.x && p.y >= b.min.y && p.y <= b.max.y) pressed = c.gameObject;
 				}
 				if (pressed != null) pressed.SendMessage("OnMouseDown");
 			}
