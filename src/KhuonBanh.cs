@@ -120,6 +120,7 @@ public class KhuonBanh : MonoBehaviour {
 							GameObject g = (GameObject)Instantiate(this.gameObject, go.transform.position,Quaternion.identity);
 							g.transform.parent = go.transform;
 							g.transform.localPosition = Vector3.zero;
+							g.collider2D.enabled = false;
 
 
 

@@ -171,6 +171,12 @@ public class StepTests : Scene
 		var menu = button.AddComponent<Play2DragOnMenu>();
 		menu.thing = thing;
 		menu.myID = 4;
+		var moon = Make("moon", -8, 3);
+		moon.AddComponent<SpriteRenderer>();
+		moon.AddComponent<Collider2D>();
+		var other = moon.AddComponent<Play2DragOnMenu>();
+		other.thing = thing;
+		other.myID = 2;
 		Host.Step();
 		Host.Press(-5, 3);
 		Assert.Equal(4, KhuonBanh.currentID);
@@ -185,6 +191,10 @@ public class StepTests : Scene
 		Assert.Equal(4, khuons[1].myID);
 		Assert.Equal(0, khuons[0].transform.childCount);
 		Assert.True(manager.nextButton.activeSelf);
+		Host.Press(-8, 3);
+		Host.Step();
+		Assert.Equal(4, khuons[1].myID);
+		Host.Release();
 
 		var save = Make("save", 20, 0);
 		save.AddComponent<Collider2D>();
