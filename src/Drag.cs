@@ -110,7 +110,7 @@ public class Drag : MonoBehaviour {
 	{
 		onMove = false;
 		onGoal = false;
-		transform.position = thingStartPosition;
+		transform.localPosition = thingStartPosition;
 
 	}
 	

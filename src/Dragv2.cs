@@ -155,7 +155,7 @@ public class Dragv2 : MonoBehaviour {
 		
 		onMove = false;
 		onGoal = false;
-		transform.position = thingStartPosition;
+		transform.localPosition = thingStartPosition;
 	}
 	
 	void OnMouseDown () {
@@ -262,7 +262,7 @@ public class Dragv2 : MonoBehaviour {
 		// A piece on a goal stays where it was dropped; others move home at speedMoveBack.
 		if(onGoal == false) {
 
-			iTween.MoveTo(gameObject, iTween.Hash("position", thingStartPosition, "speed", speedMoveBack, "easetype", easetype));
+			iTween.MoveTo(gameObject, iTween.Hash("position", thingStartPosition, "islocal", true, "speed", speedMoveBack, "easetype", easetype));
 
 		}
 	}

@@ -1,7 +1,8 @@
 // A small working replacement for the iTween tweening library, with only what src/ calls: MoveTo,
 // RotateTo, ScaleTo, ShakePosition and Stop. Each tween is a component on the tweened object and
 // runs on the Host's clock (time or speed, delay, looptype, easetype); when it ends, oncomplete is
-// sent to oncompletetarget (by default the tweened object) with oncompleteparams.
+// sent to oncompletetarget (by default the tweened object) with oncompleteparams. MoveTo with
+// "islocal" true reads and writes localPosition.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -15,7 +16,7 @@ public class iTween : MonoBehaviour
 	Hashtable args;
 	Vector3 from, to;
 	float time, delay, elapsed;
-	bool running, back;
+	bool running, back, local;
 	LoopType loop;
 	EaseType ease;
 
@@ -47,6 +48,7 @@ public class iTween : MonoBehaviour
 		iTween t = target.AddComponent<iTween>();
 		t.kind = kind;
 		t.args = args;
+		t.local = kind == "position" && Equals(args["islocal"], true);
 		t.time = Number(args, "time", 1);
 		t.delay = Number(args, "delay", 0);
 		t.loop = args["looptype"] is LoopType ? (LoopType)args["looptype"] : LoopType.none;
@@ -64,7 +66,7 @@ public class iTween : MonoBehaviour
 		if (!running)
 		{
 			running = true;
-			from = kind == "scale" ? transform.localScale : kind == "rotation" ? transform.eulerAngles : transform.position;
+			from = kind == "scale" ? transform.localScale : kind == "rotation" ? transform.eulerAngles : local ? transform.localPosition : transform.position;
 			object goal = args[kind];
 			to = goal is Transform ? ((Transform)goal).position : (Vector3)goal;
 			if (args.ContainsKey("speed")) time = Vector3.Distance(from, to) / Number(args, "speed", 1);
@@ -94,7 +96,8 @@ public class iTween : MonoBehaviour
 			return;
 		}
 		Vector3 v = Vector3.LerpUnclamped(from, to, Ease(p));
-		if (kind == "position") transform.position = v;
+		if (local) transform.localPosition = v;
+		else if (kind == "position") transform.position = v;
 		else if (kind == "scale") transform.localScale = v;
 		else transform.eulerAngles = v;
 	}

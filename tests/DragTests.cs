@@ -69,7 +69,7 @@ public class DragTests : Scene
 	[Fact]
 	public void Dragv2ChangesSortingWhileDraggedAndTweensHome()
 	{
-		var go = Make("piece");
+		var go = Make("piece", 0, 0, Make("tray", -5, -1).transform);
 		var sr = go.AddComponent<SpriteRenderer>();
 		sr.sortingOrder = 3;
 		var col = go.AddComponent<Collider2D>();
