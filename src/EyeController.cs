@@ -18,7 +18,7 @@ public class EyeController : MonoBehaviour {
 		}
 		Vector3 mouse = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		mouse.z = 0;
-		Vector3 direction = (mouse-center);
+		Vector3 direction = (mouse-(transform.parent == null ? center : transform.parent.TransformPoint(center)));
 		// The pupil always sits 0.03 units from center, however far away the pointer is.
 		direction /= direction.magnitude;
 		direction *= 0.03f;

@@ -239,9 +239,11 @@ namespace UnityEngine
 			set { rotation = Quaternion.Euler(value); }
 		}
 
+		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
+
 		public Vector3 position
 		{
-			get { return parent == null ? localPosition : parent.position + parent.rotation * Vector3.Scale(parent.lossyScale, localPosition); }
+			get { return parent == null ? localPosition : parent.TransformPoint(localPosition); }
 			set
 			{
 				if (parent == null) { localPosition = value; return; }

@@ -111,15 +111,15 @@ public class LookTests : Scene
 		layer.LayerName = "Front";
 		var look = centred.AddComponent<setMaterialLook>();
 		look.myText = new Texture2D(2, 2);
-		var eye = Make("eye");
+		var eye = Make("eye", 4.5f, 3.5f, Make("face", 4, 3).transform);
 		eye.AddComponent<EyeController>();
 		Host.Step();
-		Host.Move(1, 0);
+		Host.Move(1, 3.5f);
 		Assert.Equal(new Vector3(1, 1, 0), centred.transform.position);
 		Assert.Equal(7, sr.sortingOrder);
 		Assert.Equal("Front", sr.sortingLayerName);
 		Assert.Same(look.myText, sr.material.GetTexture("_MainTex"));
-		Assert.Equal(new Vector3(0.03f, 0, 0), eye.transform.localPosition);
+		Assert.Equal(new Vector3(0.47f, 0.5f, 0), eye.transform.localPosition);
 
 		Application.LoadLevel("Play3");
 		Host.Step();
