@@ -94,11 +94,12 @@ public class ActiveOther : MonoBehaviour {
         }
         if (useChecker)
         {
-            // This flag is not reset, so ActiveThing repeats each frame while all checkers are
-            // gone.
             if (ActiveIfcheckerDellAll)
                 if (checker_delAll())
+                {
+                    ActiveIfcheckerDellAll = false;
                     ActiveThing();
+                }
         }
 
         if (ActiveIfDustClearn)

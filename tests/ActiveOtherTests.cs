@@ -72,6 +72,8 @@ public class ActiveOtherTests : Scene
 		var checking = Make("checking").AddComponent<ActiveOther>();
 		checking.useChecker = checking.ActiveIfcheckerDellAll = true;
 		checking.checkers = new[] { checker };
+		checking.winEffect = Make("stars");
+		checking.winEffect.tag = "fx";
 		var onChecked = Watched(checking);
 
 		var doomed = Make("doomed").AddComponent<ActiveOther>();
@@ -97,6 +99,7 @@ public class ActiveOtherTests : Scene
 		Host.Run(0.6f);
 		Assert.True(onLater.activeSelf);
 		Assert.False(counted.ActiveIfHaveNumChild);
+		Assert.Equal(2, GameObject.FindGameObjectsWithTag("fx").Length);
 	}
 
 	[Fact]
