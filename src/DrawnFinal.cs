@@ -514,6 +514,10 @@ public class DrawnFinal : MonoBehaviour {
 	/// </summary>
 	private static Vector2 NearestPointStrict ( Vector2 lineStart ,   Vector2 lineEnd ,   Vector2 point ){
 		Vector2	 fullDirection = lineEnd-lineStart;
+		// A click or a still cursor gives a zero-length segment, whose nearest point is its start.
+		if(fullDirection.sqrMagnitude == 0) {
+			return lineStart;
+		}
 		Vector2	lineDirection = Normalize(fullDirection);
 		float closestPoint = Vector2.Dot(point-lineStart, lineDirection) / Vector2.Dot(lineDirection, lineDirection);
 		return lineStart+(Mathf.Clamp (closestPoint, 0.0f, fullDirection.magnitude)*lineDirection);

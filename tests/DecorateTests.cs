@@ -76,6 +76,8 @@ public class DecorateTests : Scene
 		Assert.Equal(Blank, Pixel(plain, 40, 40));
 		plain.clearEraseTex();
 		Assert.Equal(Blank, Pixel(plain, 30, 30));
+		Click(0, 0);
+		Assert.Equal(Color.gray, Pixel(plain, 30, 30));
 		text.setCoverText(Filled(new Color(1, 0, 0, 1)));
 		Assert.Equal(Blank, Pixel(text, 30, 30));
 		Stroke(0);
