@@ -262,14 +262,22 @@ public class DrawnFinal : MonoBehaviour {
 			int x = (int)(temp.x * 100) + eraseTex.width / 2 - (int)R / 2;
 			int y = (int)(temp.y * 100) + eraseTex.height / 2 - (int)R / 2;
 
+			// Nothing is stamped while the cursor is off the canvas.
+			if(x < 0 || y < 0 || x >= eraseTex.width || y >= eraseTex.height) {
+				return;
+			}
+
 			// Trims the stamp where it would pass the right or top edge.
 			int tWidth = (int)Mathf.Clamp(muc.width,0,eraseTex.width-x);
 			int tHeight = (int)Mathf.Clamp(muc.height,0,eraseTex.height-y);
+			// Cuts off the part that would pass the left or bottom edge.
+			int cutX = (int)Mathf.Max(tWidth/2-x,0);
+			int cutY = (int)Mathf.Max(tHeight/2-y,0);
 
-			Color[] mucC = muc.GetPixels(0,0,tWidth, tHeight, 0);
+			Color[] mucC = muc.GetPixels(cutX,cutY,tWidth-cutX, tHeight-cutY, 0);
 
 			try {
-				Color[] eC = eraseTex.GetPixels(x-tWidth/2,y-tHeight/2, tWidth, tHeight,0);
+				Color[] eC = eraseTex.GetPixels(x-tWidth/2+cutX,y-tHeight/2+cutY, tWidth-cutX, tHeight-cutY,0);
 				
 				for(int i = 0; i < mucC.Length; i ++) {
 					
@@ -285,7 +293,7 @@ public class DrawnFinal : MonoBehaviour {
 			}
 
 
-			eraseTex.SetPixels(x-tWidth/2,y-tHeight/2, tWidth, tHeight, mucC, 0);
+			eraseTex.SetPixels(x-tWidth/2+cutX,y-tHeight/2+cutY, tWidth-cutX, tHeight-cutY, mucC, 0);
 			eraseTex.Apply();
 			
 			return;

@@ -87,6 +87,9 @@ public class DecorateTests : Scene
 		DrawnFinal.muc = Filled(Color.yellow);
 		Click(10.1f, 0);
 		Assert.Equal(Color.yellow, Pixel(stamp, 42, 42));
+		Click(9.7f, 0);
+		Click(10.5f, 0);
+		Assert.Equal(Color.yellow, Pixel(stamp, 1, 30));
 		DrawnFinal.muc = null;
 	}
 
