@@ -52,7 +52,9 @@ public class nextScene : MonoBehaviour {
 
 				// Lifting the clicked object and its children by 10 keeps them above their
 				// neighbours during the exit pulse.
+				if(z != null) {
 				z.sortingOrder = z.sortingOrder + 10;
+				}
 
 
 				foreach (Transform t in transform) {

@@ -113,6 +113,16 @@ public class LoadingTests : Scene
 		next.thing2Destroy = new GameObject[0];
 		Host.Run(1.1f);
 		Assert.Equal("Home", Application.loadedLevelName);
+
+		// A UI button calls OnClick on an object with no sprite.
+		next = Make("ui").AddComponent<nextScene>();
+		next.nameLever = "Shop";
+		next.autoPlay = false;
+		next.thing2Destroy = new GameObject[0];
+		Host.Step();
+		next.OnClick();
+		Host.Run(1.1f);
+		Assert.Equal("Shop", Application.loadedLevelName);
 	}
 
 	[Fact]
