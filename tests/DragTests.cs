@@ -49,9 +49,10 @@ public class DragTests : Scene
 	[Fact]
 	public void ColJustInDropOpensTheColliderOnlyAtTheDrop()
 	{
-		var go = Make("cake");
+		var go = Make("cake", 0, 0, Make("plate", 2, 1).transform);
 		var col = go.AddComponent<Collider2D>();
-		go.AddComponent<Drag>().colJustInDrop = true;
+		var drag = go.AddComponent<Drag>();
+		drag.colJustInDrop = true;
 		Host.Step();
 		Host.Press(0, 0);
 		Assert.False(col.enabled);
@@ -64,6 +65,9 @@ public class DragTests : Scene
 		Host.Run(1);
 		Assert.Equal(Vector3.zero, go.transform.position);
 		Assert.True(col.enabled);
+		go.transform.position = new Vector3(3, 0, 0);
+		drag.SelfD();
+		Assert.Equal(Vector3.zero, go.transform.position);
 	}
 
 	[Fact]
@@ -91,6 +95,9 @@ public class DragTests : Scene
 		Assert.Equal(3, sr.sortingOrder);
 		Assert.Equal("Default", sr.sortingLayerName);
 		Assert.True(col.enabled);
+		go.transform.position = new Vector3(3, 0, 0);
+		drag.SelfD();
+		Assert.Equal(Vector3.zero, go.transform.position);
 	}
 
 	[Fact]
