@@ -15,7 +15,7 @@ public class nextScene : MonoBehaviour {
 	void Start () {
 
 		// With autoPlay the sound and the scene change start at once, with no click.
-		if(nameLever != null && autoPlay == true) {
+		if(!string.IsNullOrEmpty(nameLever) && autoPlay == true) {
 
 			if(soundOnClick != null) {
 				
@@ -40,7 +40,7 @@ public class nextScene : MonoBehaviour {
 			return;
 		}
 		
-		if(nameLever != null) {
+		if(!string.IsNullOrEmpty(nameLever)) {
 			
 			if(soundOnClick != null) {
 				
@@ -96,8 +96,8 @@ public class nextScene : MonoBehaviour {
 		yield return new WaitForSeconds(DelayTime);
 
 
-		// A negative scale marks a mirrored sprite; those pulse toward -1.2 on x so the mirroring
-		// is kept.
+		// A negative scale marks a mirrored sprite; those pulse toward -1.2 on that axis so the
+		// mirroring is kept.
 		if(transform.localScale.y > 0) {
 			if(transform.localScale.x > 0) {
 
@@ -112,7 +112,7 @@ public class nextScene : MonoBehaviour {
 		
 		else {
 			
-			iTween.ScaleTo(gameObject, iTween.Hash("scale", new Vector3(-1,1,1) * 1.2f, "time", 1, "looptype", iTween.LoopType.pingPong));
+			iTween.ScaleTo(gameObject, iTween.Hash("scale", new Vector3(transform.localScale.x > 0 ? 1 : -1,-1,1) * 1.2f, "time", 1, "looptype", iTween.LoopType.pingPong));
 		}
 
 		yield return new WaitForSeconds(1);
