@@ -70,6 +70,11 @@ public class ButtonDressUp : MonoBehaviour
 		/// </summary>
 		public void ChangeSprite ()
 		{
+				// With useFly both the tween's oncomplete and the timed Invoke call this; the
+				// first hides the flying sprite, so the second returns here.
+				if (!tempsr.enabled) {
+						return;
+				}
 				showThings ();
 				hideThings ();
 				if (sound != null) {
