@@ -122,8 +122,10 @@ public class DrumEgg : MonoBehaviour {
 					
 					Instantiate(WinEffect, eggsr.transform.position, Quaternion.identity );
 					
-					// Once the destroy takes effect, the null check above skips this block.
+					// Destroy waits for the frame's end, so eggsr is cleared at once and the null
+					// check above skips this block on later physics steps.
 					Destroy(eggsr.gameObject);
+					eggsr = null;
 					
 
 					WinButton.SetActive(true);
