@@ -94,8 +94,9 @@ public class MyAdsManager : MonoBehaviour
 
     public void HandleInterstitialClosed(object sender, System.EventArgs args)
     {
-        // An InterstitialAd is one-time use, so a fresh one is built, re-subscribed and loaded
-        // after each close.
+        // An InterstitialAd is one-time use, so it is destroyed and a fresh one is built,
+        // re-subscribed and loaded after each close.
+        interstitial.Destroy();
         interstitial = new InterstitialAd(INTERSTITITALID);
         interstitial.OnAdClosed += HandleInterstitialClosed;
         AdRequest request1 = new AdRequest.Builder().Build();

@@ -38,5 +38,6 @@ namespace GoogleMobileAds.Api
 		public bool IsLoaded() { return loaded; }
 		public void Show() { Shown++; }
 		public void Close() { if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty); }
+		public void Destroy() { loaded = false; }
 	}
 }
