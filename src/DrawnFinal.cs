@@ -324,19 +324,17 @@ public class DrawnFinal : MonoBehaviour {
 			inReset = false;
 		}
 
-		float noSeNhat = R;
-
 		// Bounding box of the segment padded by R and clamped to the texture; only this block is
 		// read and written. Example: from (100,100), to (110,120), R 30 gives x 70..140, y
 		// 70..150, a 70 by 80 block.
-		int start_x2 = (int)Mathf.Clamp(Mathf.Min(from.y, to.y) - noSeNhat, 0, eraseTex.height);//fromY
-		int start_y2 = (int)Mathf.Clamp(Mathf.Min(from.x, to.x) - noSeNhat, 0, eraseTex.width);//fromX
+		int startY = (int)Mathf.Clamp(Mathf.Min(from.y, to.y) - R, 0, eraseTex.height);
+		int startX = (int)Mathf.Clamp(Mathf.Min(from.x, to.x) - R, 0, eraseTex.width);
 
-		float end_x2 = Mathf.Clamp(Mathf.Max(from.y, to.y) + noSeNhat, 0, eraseTex.height);//toY
-		float end_y2 = Mathf.Clamp(Mathf.Max(from.x, to.x) + noSeNhat, 0, eraseTex.width);//toX
+		float endY = Mathf.Clamp(Mathf.Max(from.y, to.y) + R, 0, eraseTex.height);
+		float endX = Mathf.Clamp(Mathf.Max(from.x, to.x) + R, 0, eraseTex.width);
 
-		int width2 = (int)(end_y2 - start_y2);
-		int height2 = (int)(end_x2 - start_x2);
+		int width2 = (int)(endX - startX);
+		int height2 = (int)(endY - startY);
 
 		float pointRadius = R * R;
 		// Squared distances avoid a square root per pixel. Pixels beyond R+1 from the segment are
@@ -347,23 +345,23 @@ public class DrawnFinal : MonoBehaviour {
 			pointRadius2 = (R*3+1) * (R*3+1);
 		}
 		
-		Color[] cols = eraseTex.GetPixels(start_y2, start_x2, width2, height2, 0);
+		Color[] cols = eraseTex.GetPixels(startX, startY, width2, height2, 0);
 		
 		// cc is the same array as cols unless TEXT reads the cover, which then must be set.
 		Color[] cc = cols;
 		
-		if(mode == MODE.TEXT && coverTex.GetPixels(start_y2, start_x2, width2, height2, 0) != null) {
-			cc = coverTex.GetPixels(start_y2, start_x2, width2, height2, 0);
+		if(mode == MODE.TEXT && coverTex.GetPixels(startX, startY, width2, height2, 0) != null) {
+			cc = coverTex.GetPixels(startX, startY, width2, height2, 0);
 		}
 
 		Color a = new Color (0,0,0,0.002f);
 		
-		Vector2 start = new Vector2(start_y2, start_x2);
+		Vector2 start = new Vector2(startX, startY);
 		
 		for(int cy = 0; cy < height2; cy++) {
 			for(int cx = 0; cx < width2; cx ++) {
 				
-				Vector2 p2 = new Vector2(cx + 0, cy + 0) + start;
+				Vector2 p2 = new Vector2(cx, cy) + start;
 				
 				Vector2 p = p2 + new Vector2(0.5f, 0.5f);
 				
@@ -470,7 +468,7 @@ public class DrawnFinal : MonoBehaviour {
 		}
 		
 		// Writes back exactly the block read above, so width2 and height2 must still match cols.
-		eraseTex.SetPixels(start_y2, start_x2, width2, height2, cols, 0);
+		eraseTex.SetPixels(startX, startY, width2, height2, cols, 0);
 		eraseTex.Apply();
 
 		// This end becomes the next frame's start, chaining segments into one stroke.
@@ -513,7 +511,7 @@ public class DrawnFinal : MonoBehaviour {
 	/// 360 raised to -((d/R)^2.5 + 0.01). Example: d = 0 gives about 0.94, d = R about 0.0026.
 	/// </summary>
 	private static float GaussFalloff (float distance, float inRadius) {
-		return Mathf.Clamp01((float)Mathf.Pow(360, -Mathf.Pow(distance/inRadius, 2.5f)-0.01f));
+		return Mathf.Clamp01(Mathf.Pow(360, -Mathf.Pow(distance/inRadius, 2.5f)-0.01f));
 	}
 	
 	/// <summary>
