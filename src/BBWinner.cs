@@ -4,9 +4,6 @@ public class BBWinner : MonoBehaviour
 {
 
 
-    public BBWinner()
-    {
-    }
     /// <summary>
     /// Each child starts at y -6.1 with a random x in [-2, 2]; negative gravity makes it float up.
     /// </summary>

@@ -3,9 +3,6 @@ using UnityEngine;
 public class CenterCan : MonoBehaviour {
 
 
-    public CenterCan()
-    {
-    }
     void Start()
     {
         // Snaps onto the parent's origin; a root object keeps its position.

@@ -6,9 +6,6 @@ public class ColorDes : MonoBehaviour
     public Color a, b;
 
    
-    public ColorDes()
-    {
-    }
     void Start()
     {
         Compare(a, b);
