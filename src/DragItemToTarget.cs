@@ -5,7 +5,7 @@ using UnityEngine;
 /// OnTargetAction.
 /// </summary>
 public class DragItemToTarget : MonoBehaviour {
-	/*****VVV BASIC PART ΩVVV*****/
+	/*****VVV BASIC PART VVV*****/
 
 		//Choose target
 		public Collider2D target;
@@ -21,7 +21,7 @@ public class DragItemToTarget : MonoBehaviour {
 		public GameObject winffect;
 		public float DelayTimeSoundPlay;
 
-	/*****^^^ BASIC PART ΩΩΩ*****/
+	/*****^^^ BASIC PART ^^^*****/
 
 		//Move on target
 		private Vector3 onTargetPos;
