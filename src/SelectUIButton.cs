@@ -144,7 +144,7 @@ public class SelectUIButton : MonoBehaviour {
 					{
 					
 
-						g.gameObject.SetActive(true);
+						g.SetActive(true);
 						g.GetComponent<SpriteRenderer>().sprite = sprite2Change;
 
 					}
