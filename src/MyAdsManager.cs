@@ -14,7 +14,7 @@ public class MyAdsManager : MonoBehaviour
     public static InterstitialAd interstitial;
 
     static string BANNERID = "YOUR_BANNER_AD_UNIT_ID";
-    static string INTERSTITITALID = "YOUR_INTERSTITIAL_AD_UNIT_ID";
+    static string INTERSTITIALID = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 
     static int numAdsShow;
 
@@ -43,7 +43,7 @@ public class MyAdsManager : MonoBehaviour
         request = new AdRequest.Builder().Build();
         bannerView.LoadAd(request);
 
-        interstitial = new InterstitialAd(INTERSTITITALID);
+        interstitial = new InterstitialAd(INTERSTITIALID);
         interstitial.OnAdClosed += HandleInterstitialClosed;
         AdRequest request1 = new AdRequest.Builder().Build();
         interstitial.LoadAd(request1);
@@ -97,7 +97,7 @@ public class MyAdsManager : MonoBehaviour
         // An InterstitialAd is one-time use, so it is destroyed and a fresh one is built,
         // re-subscribed and loaded after each close.
         interstitial.Destroy();
-        interstitial = new InterstitialAd(INTERSTITITALID);
+        interstitial = new InterstitialAd(INTERSTITIALID);
         interstitial.OnAdClosed += HandleInterstitialClosed;
         AdRequest request1 = new AdRequest.Builder().Build();
         interstitial.LoadAd(request1);

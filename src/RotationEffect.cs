@@ -7,7 +7,7 @@ public class RotationEffect : MonoBehaviour {
 
 	public Vector3 targetRotation;
 
-	private Vector3 startRotaion;
+	private Vector3 startRotation;
 
 	public float time;
 	public float delay;

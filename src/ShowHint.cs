@@ -11,7 +11,7 @@ public class ShowHint : MonoBehaviour
 		private Collider2D targetTemp;
 		private bool canShow;
 		public bool showIfNotStartPos;
-		private bool FisrtTime = true;
+		private bool firstTime = true;
 		// Use this for initialization
 		private Vector3 startPos;
 		void Start ()
@@ -61,9 +61,9 @@ public class ShowHint : MonoBehaviour
 				canShow = true;
 				// The first press shows the hint at once; later ones wait 1 s under
 				// secondHintHideRule, otherwise one frame.
-				if (FisrtTime) {
+				if (firstTime) {
 						doShowHint ();
-						FisrtTime = false;
+						firstTime = false;
 				} else {
 
 						if (secondHintHideRule) {
