@@ -48,20 +48,20 @@ public class nextScene : MonoBehaviour {
 				
 			}
 
-				SpriteRenderer z = GetComponent<SpriteRenderer>();
+				SpriteRenderer sr = GetComponent<SpriteRenderer>();
 
 				// Lifting the clicked object and its children by 10 keeps them above their
 				// neighbours during the exit pulse.
-				if(z != null) {
-				z.sortingOrder = z.sortingOrder + 10;
+				if(sr != null) {
+				sr.sortingOrder = sr.sortingOrder + 10;
 				}
 
 
 				foreach (Transform t in transform) {
 
-						SpriteRenderer i = t.GetComponent<SpriteRenderer>();
-						if(i != null) {
-						i.sortingOrder = i.sortingOrder + 10;
+						SpriteRenderer childSr = t.GetComponent<SpriteRenderer>();
+						if(childSr != null) {
+						childSr.sortingOrder = childSr.sortingOrder + 10;
 						}
 
 
@@ -118,16 +118,16 @@ public class nextScene : MonoBehaviour {
 		yield return new WaitForSeconds(1);
 
 
-		GameObject[] temp = GameObject.FindGameObjectsWithTag("par");
+		GameObject[] pars = GameObject.FindGameObjectsWithTag("par");
 
-		foreach(GameObject i in temp) {
+		foreach(GameObject par in pars) {
 
-			Destroy(i);
+			Destroy(par);
 		}
 
-		foreach (GameObject y in thing2Destroy) {
+		foreach (GameObject thing in thing2Destroy) {
 
-			Destroy(y);
+			Destroy(thing);
 		}
 
 		// useLoad sends the change through GameManager instead of loading the scene directly.
