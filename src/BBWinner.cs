@@ -9,13 +9,13 @@ public class BBWinner : MonoBehaviour
     /// </summary>
     void Start()
     {
-        foreach (Transform temp in this.transform)
+        foreach (Transform child in this.transform)
         {
-            Vector3 tempPos = temp.transform.position;
+            Vector3 tempPos = child.position;
             tempPos.x = Random.Range(-2f, 2f);
             tempPos.y = -6.1f;
-            temp.transform.position = tempPos;
-            temp.rigidbody2D.gravityScale = Random.Range(-0.3f, -0.1f);
+            child.position = tempPos;
+            child.rigidbody2D.gravityScale = Random.Range(-0.3f, -0.1f);
         }
     }
 
